@@ -59,8 +59,7 @@ public class AdManager
 	
 	public static void  RequestAdmobBanner()
 	{
-		
-
+		bannerView = new BannerView(AdMob_BannerAd, AdSize.Banner, AdPosition.Bottom);
 	}
 
 	public static void ShowAdmobBanner()
@@ -152,6 +151,10 @@ public class AdManager
 		{
 			try
 			{
+				if(bannerView == null)
+					RequestAdmobBanner();
+				bannerView.LoadAd(new AdRequest.Builder().Build());
+				isBannerLoaded = true;
 			}
 			catch
 			{
@@ -166,6 +169,7 @@ public class AdManager
 		{
 			try
 			{
+				ShowAdmobBanner();
 			}
 			catch
 			{
@@ -179,6 +183,7 @@ public class AdManager
 	{
 		try
 		{
+			HideAdmobBanner();
 			Debug.Log("Banner is now Hide");
 		}
 		catch

@@ -7,9 +7,10 @@ using System.Collections.Generic;
 /// </summary>
 public class IAPScreenManager : MonoBehaviour {
 
-    public AnimateTweenUsingPositionArray CashPanel, IAPScreen;
+    public AnimateTweenUsingPositionArray CashPanel, CoinsPanel, IAPScreen;
+    public GameObject BackBtn;
     int Scene = 0;
-    public PocketTrainMainMenu MenuScript;
+    public MainMenu MenuScript;
     [Serializable]
     public class InappProduct
     {
@@ -48,6 +49,40 @@ public class IAPScreenManager : MonoBehaviour {
 
     }
 
+    void onGetCoins()
+    {
+
+        Scene = 2;
+        CoinsPanel.MoveToPostion(0, false, 0.3f, () => { MenuScript.SetIgnoreInput(false); });
+
+        if (!Constants.IAPEventFlowString.Contains("AddCoins"))
+        {
+            Constants.IAPEventFlowString += ":AddCoins";
+            GAManager.LogDesignEvent(Constants.IAPEventFlowString);
+        }
+
+    }
+
+    /// <summary>
+    /// Back key in the IAP view: slides the screen and its panels out and gives input back to the
+    /// menu.
+    /// </summary>
+    void onBACK()
+    {
+        Scene = 0;
+        IAPScreen.MoveToPostion(1);
+        CashPanel.MoveToPostion(1);
+        CoinsPanel.MoveToPostion(1);
+        BackBtn.SetActive(false);
+        MenuScript.isIAPView = false;
+        MenuScript.SetIgnoreInput(false);
+    }
+
+    void EnableBackBtn()
+    {
+        BackBtn.SetActive(true);
+    }
+
     /// <summary>
     /// Same panel move as onGetCash, with no analytics event and no input-unlock callback.
     /// </summary>
@@ -66,9 +101,8 @@ public class IAPScreenManager : MonoBehaviour {
         String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(650);
         GAManager.LogDesignEvent(gaString);
 
-        // These handlers are added on every tap and never removed, so each later purchase result
-        // also fires the handlers from earlier taps, logging Fail or Success once per earlier
-        // selection.
+        // These handlers are added on every tap; InAppHandler clears them after each purchase
+        // result, so each logs Fail or Success once.
         InAppHandler.InAppCanceled += () =>
             {
                 GAManager.LogDesignEvent(gaString + ":Fail");

@@ -3,9 +3,9 @@ using UnityEngine;
 public class ItemUpgradeManager {
 
 	/// <summary>
-	/// Pending-flag key, read and written as given here.
+	/// Pending-flag key: set while an upgrade backup is waiting to be kept or restored.
 	/// </summary>
-	public static string KEY_IS_UPGRADE_PENDING;
+	public static string KEY_IS_UPGRADE_PENDING = "IsUpgradePending";
 	public static string Key_cashDelta = "CashDelta";
 	public static string Key_goldDelta = "GoldDelta";
 

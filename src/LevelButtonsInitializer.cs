@@ -35,12 +35,12 @@ public class LevelButtonsInitializer : MonoBehaviour {
 
 	public void LevelSelected(LevelButtonController info){
 		Constants.selectedEpisode = info.Episode;
-		FindObjectOfType<PocketTrainMainMenu> ().SendMessage ("ShowLevels");
+		FindObjectOfType<MainMenu> ().SendMessage ("ShowLevels");
 	}
 
 	public void unlockEpisode(LevelButtonController info){
 		Constants.selectedEpisode = info.Episode;
-		FindObjectOfType<PocketTrainMainMenu> ().UnlockEpisodeWithCash(info.unlockCash);
+		FindObjectOfType<MainMenu> ().UnlockEpisodeWithCash(info.unlockCash);
 	}
 
 

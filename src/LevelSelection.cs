@@ -72,6 +72,9 @@ public class LevelSelection : MonoBehaviour {
 
 	public void onLevelButton(){
 		if (Constants.LevelSwitchFromMenu) {
+			// Starts the level the map shows as current.
+			Constants.selectedLevel = (currentLevel - 1) % 12 + 1;
+			SwitchScreenScript.Target = "EP" + Constants.selectedEpisode + "LVL" + Constants.selectedLevel;
 			Constants.Current_Scene = Constants.Android_Scene.LOADING;
 			Application.LoadLevel("LoadingScene");
 		}

@@ -309,6 +309,7 @@ public class LevelWinFail : MonoBehaviour {
 
 	/// <summary>
 	/// On game over this waits the full waitTime in two parts; a win finishes after one frame.
+	/// Then the rewards are credited and their animation starts.
 	/// </summary>
 	IEnumerator ServerCallMissionComplete (int cashToGive, int goldToGive, int killPointsToGive, int xpToGive)
 	{
@@ -321,6 +322,11 @@ public class LevelWinFail : MonoBehaviour {
 		{
 			yield return null;
 		}
-		
+		PreferenceManager.incrementPlayerCash(cashToGive);
+		PreferenceManager.incrementPlayerCoins(goldToGive);
+		PreferenceManager.setKillShots(PreferenceManager.getKillShots() + killPointsToGive);
+		PreferenceManager.setXP(PreferenceManager.getXP() + xpToGive);
+		totalKP.text = PreferenceManager.getKillShots().ToString();
+		AnimationCall();
 	}
 }

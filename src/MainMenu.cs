@@ -167,6 +167,7 @@ public class MainMenu : MonoBehaviour
 		InAppHandler.initialize();
 		reloadCash();
 		AdManager.ShowPHContent("main_menu");
+		AdManager.loadBanner();
 		AdManager.HideAdmobBanner();
 		// Sign-in is tried silently only if the player has logged in before. Otherwise the sign-in
 		// button does it through OnLoginPressed.
@@ -1149,6 +1150,30 @@ public class MainMenu : MonoBehaviour
 		});
 	}
 	
+	void ShowLevels()
+	{
+		LevelSelectScreen.SetActive(true);
+	}
+
+	/// <summary>
+	/// Unlocks Constants.selectedEpisode for its cash price; with too little cash the cash in-app
+	/// panel opens instead.
+	/// </summary>
+	public void UnlockEpisodeWithCash(int cash)
+	{
+		if(PreferenceManager.getPlayerCash() >= cash)
+		{
+			PreferenceManager.decrementPlayerCash(cash);
+			PreferenceManager.setEpisodeUnlockedStatus(Constants.selectedEpisode, true);
+			FindObjectOfType<LevelButtonsInitializer>().refreshEpisodeScreen();
+			reloadCash();
+		}
+		else
+		{
+			StorePrefab.GetComponent<NewStoreScript>().ShowInAppPanel(false);
+		}
+	}
+
 	void ShowLevelUpScreen(int level)
 	{
 		// Input stays blocked until OnLevelUpContinuePressed clears it.

@@ -173,8 +173,7 @@ public class NewStoreScript : MonoBehaviour
     /// </summary>
     public void UpdateGunsStats(int index)
     {
-        // The step comes from the equipped gun (getSelectedGun() - 1), not from index, so the "+"
-        // value shows the equipped gun's increment.
+        // The "+" value is the step of the displayed gun (gunMoveCounter).
         StabilityText.text = ((int)PreferenceManager.getAirGunStability(index)).ToString() + " + " + ((int)StepCountStability()).ToString();
         StabilityText.transform.GetChild(0).GetComponent<TextMesh>().text = ((int)PreferenceManager.getAirGunStability(index)).ToString();
         int level = PreferenceManager.getAirGunStabilityLevel(index);
@@ -715,29 +714,29 @@ public class NewStoreScript : MonoBehaviour
    /// <summary>
    /// Per-upgrade increment: the min-to-max range split into nine steps, so nine upgrades move the
    /// stat from min to max. Example: min 20, max 47 gives (47 - 20) / 9 = 3 per level. The index is
-   /// the equipped gun's 1-based id minus one.
+   /// the displayed gun, gunMoveCounter.
    /// </summary>
    private float StepCountDamage()
     {
-        int index = PreferenceManager.getSelectedGun() - 1;
+        int index = gunMoveCounter;
         Debug.Log("DamageCalculated="+ ((STATCONSTANTS.GunMaxDamage[index] - STATCONSTANTS.GunMinDamage[index])) / 9.0f);
         return (((STATCONSTANTS.GunMaxDamage[index] - STATCONSTANTS.GunMinDamage[index])) / 9.0f);
     }
     private float StepCountStability()
     {
-        int index = PreferenceManager.getSelectedGun() - 1;
+        int index = gunMoveCounter;
         Debug.Log("StaabilityCalculated=" + ((STATCONSTANTS.GunMaxArmor[index] - STATCONSTANTS.GunMinArmor[index])) / 9.0f);
         return (((STATCONSTANTS.GunMaxArmor[index] - STATCONSTANTS.GunMinArmor[index])) / 9.0f);
     }
     private float StepCountZoom()
     {
-        int index = PreferenceManager.getSelectedGun() - 1;
+        int index = gunMoveCounter;
         Debug.Log("ZoomCalculated=" + ((STATCONSTANTS.GunMaxBarrel[index] - STATCONSTANTS.GunMinBarrel[index])) / 9.0f);
         return (((STATCONSTANTS.GunMaxBarrel[index] - STATCONSTANTS.GunMinBarrel[index])) / 9.0f);
     }
     private float StepCountClipSize()
     {
-        int index = PreferenceManager.getSelectedGun() - 1;
+        int index = gunMoveCounter;
         return (((STATCONSTANTS.GunMaxEngine[index] - STATCONSTANTS.GunMinEngine[index])) / 9.0f);
     }
 
@@ -858,11 +857,11 @@ public class NewStoreScript : MonoBehaviour
         {
             PlayServicesManager.UnlockAchievement("YOUR_ACHIEVEMENT_ID_2");
         }
-        bool isAchievement = false;
-        // Checks guns 0 to 11. The last assignment in the loop decides isAchievement.
+        bool isAchievement = true;
+        // Holds only when every gun 0 to 11 is fully upgraded.
         for(int i=0;i<12;i++)
         {
-            isAchievement = checkUpgradeAchievements(i);
+            isAchievement = isAchievement && checkUpgradeAchievements(i);
         }
         if(isAchievement)
         {
@@ -933,7 +932,12 @@ public class NewStoreScript : MonoBehaviour
     }
     private void ChangeGun()
     {
-     }
+        // Shows only the model of the displayed gun.
+        for (int i = 0; i < GunsModelArray.Length; i++)
+        {
+            GunsModelArray[i].SetActive(i == gunMoveCounter);
+        }
+    }
 
     /// <summary>
     /// selectedGun is 1-based. It is converted to the zero-based gunMoveCounter.
@@ -1457,7 +1461,8 @@ public class NewStoreScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Buy flow. If funds suffice, it shows "Purchasing" and checks the collection achievements. An
+    /// Buy flow. If funds suffice, it shows "Purchasing", checks the collection achievements and
+    /// completes the purchase. An
     /// active promo for this gun is handed to PromoScreenScript. Otherwise the in-app store opens
     /// with an offer that covers the shortfall.
     /// </summary>
@@ -1541,6 +1546,21 @@ public class NewStoreScript : MonoBehaviour
 			{
 				PlayServicesManager.UnlockAchievement("YOUR_ACHIEVEMENT_ID_7");
 			}
+			// Completes the purchase: charge the gun's currency, unlock it and refresh the store.
+			if (GunIsGoldPurchase)
+			{
+				PreferenceManager.decrementPlayerCoins(STATCONSTANTS.gunCashGoldPrice[gunMoveCounter]);
+			}
+			else
+			{
+				PreferenceManager.decrementPlayerCash(STATCONSTANTS.gunCashGoldPrice[gunMoveCounter]);
+			}
+			PreferenceManager.setGunUnlocked(gunMoveCounter + 1);
+			PlayGunBuySound();
+			GAManager.LogDesignEvent(getGunSelectGAEventString());
+			MenuScript.HideConnectingScreen();
+			CheckGunStatus(gunMoveCounter + 1);
+			updateCashCoin();
 		}
         else
         {
@@ -1869,12 +1889,15 @@ public class NewStoreScript : MonoBehaviour
 
     public float getReloadTime(int id)
     {
-        return 1;
+        return PreferenceManager.getReloadTime(id);
     }
 
 
     public void upgradeReloadTime(int id)
     {
+        // One ninth of the way from the max reload time toward the min, never below the min.
+        float step = (STATCONSTANTS.GunMaxReloadTime[id - 1] - STATCONSTANTS.GunMinReloadTime[id - 1]) / 9f;
+        PreferenceManager.setReloadTime(id, Mathf.Max(STATCONSTANTS.GunMinReloadTime[id - 1], getReloadTime(id) - step));
     }
 
     public void updateReloadProgressBar(int id)

@@ -68,12 +68,12 @@ public class PlayServicesManager
 
     public static void SubmitScoreXP(int XP)
     {
-        // Returns early when the local user is not signed in; nothing is submitted after the
-        // check.
+        // Returns early when the local user is not signed in.
         if (!Social.localUser.authenticated)
         {
             return;
         }
+        Social.ReportScore(XP, LEADERBOARD_ID_XP, OnSubmitScore);
     }
     public static void SubmitScoreHUNTS(int HUNTS)
     {
@@ -81,6 +81,7 @@ public class PlayServicesManager
         {
             return;
         }
+        Social.ReportScore(HUNTS, LEADERBOARD_ID_HUNTS, OnSubmitScore);
     }
     public static void SubmitScoreKILLS(int KIllS)
     {
@@ -88,6 +89,7 @@ public class PlayServicesManager
         {
             return;
         }
+        Social.ReportScore(KIllS, LEADERBOARD_ID_KILLS, OnSubmitScore);
     }
 
     /// <summary>
@@ -100,10 +102,11 @@ public class PlayServicesManager
 
     public static void ShowLeaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
 
     /// <summary>
-    /// Does nothing when the local user is not signed in, and nothing afterward either.
+    /// Does nothing when the local user is not signed in.
     /// </summary>
     public static void UnlockAchievement(string achievementId)
     {
@@ -111,7 +114,7 @@ public class PlayServicesManager
         {
             return;
         }
-
+        Social.ReportProgress(achievementId, 100.0, OnUnlockAC);
     }
 
     /// <summary>
@@ -123,6 +126,7 @@ public class PlayServicesManager
     }
     public static void ShowAchievement()
     {
+        Social.ShowAchievementsUI();
     }
 
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// One news line of the leaderboard screen.
+/// </summary>
+public class LeaderBoardNewsBo {
+
+	public string text;
+}

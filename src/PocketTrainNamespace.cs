@@ -1,0 +1,6 @@
+/// <summary>
+/// The project's own namespace, which PlayServicesManager imports.
+/// </summary>
+namespace com.velnero.pockettrain3dsniper
+{
+}

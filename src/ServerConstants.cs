@@ -1,0 +1,11 @@
+/// <summary>
+/// Answer codes of the game's server calls.
+/// </summary>
+public class ServerConstants {
+
+	public enum ResponceStatusCodes
+	{
+		Success,
+		NetworkError
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A level's signal; its object carries the signal sound.
+/// </summary>
+public class Signal : MonoBehaviour {
+}
