@@ -54,6 +54,7 @@ public static class Scenes
 		iap.AddComponent<IAPScreenManager>();
 		iap.AddComponent<InAppScreenHandler>();
 		Object("Leaderboard").AddComponent<LeaderboardViewHandler>();
+		Add<PromoScreenScript>("PromoScreen");
 		Object("BG").AddComponent<AudioSource>();
 		Object("storeCamera").AddComponent<AnimateTweenUsingPositionArray>();
 		Object("LevelSelectScreen").AddComponent<LevelSelection>();
