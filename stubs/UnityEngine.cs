@@ -282,12 +282,10 @@ namespace UnityEngine
 				routines.Remove(r);
 				return;
 			}
+			// Any other yield resumes in the next frame.
 			WaitForSeconds w = r.Current as WaitForSeconds;
-			if(w != null)
-			{
-				float due = Time.time + w.seconds;
-				waits[r] = () => Time.time + 0.0001f >= due;
-			}
+			float due = Time.time + (w != null ? w.seconds : Host.FrameTime / 2);
+			waits[r] = () => Time.time + 0.0001f >= due;
 		}
 	}
 
