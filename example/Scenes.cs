@@ -15,7 +15,7 @@ public static class Scenes
 		{"GunLevelPrice", 25}, {"upgradeButtons", 4}, {"inAppPrices", 7}, {"stars", 3}, {"levels", 12},
 		{"fillers", 4}, {"highlights", 4}};
 	/// <summary>Inspector fields the scenes leave empty.</summary>
-	static string[] unset = {"LevelScript", "tutorialAction", "currentState", "lockedState", "source", "positions"};
+	static string[] unset = {"LevelScript", "tutorialAction", "currentState", "lockedState", "positions"};
 	static string[] statTexts = {"DamageText", "StabilityText", "ZoomText", "ClipSize"};
 
 	static GameObject root;

@@ -26,7 +26,6 @@ public static class PreferenceManager {
 	public static bool HasRatedUs
 	{
 		get { return PlayerPrefs.GetInt("HasRatedUs", 0) == 1; }
-		set { PlayerPrefs.SetInt("HasRatedUs", value ? 1 : 0); }
 	}
 
 	public static int NumberOfTimesGameIsPlayed

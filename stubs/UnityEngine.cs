@@ -143,11 +143,6 @@ namespace UnityEngine
 		{
 			return Host.objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
 		}
-
-		public static void Destroy(GameObject obj)
-		{
-			obj.Destroy();
-		}
 	}
 
 	public class Component : Object
@@ -406,11 +401,6 @@ namespace UnityEngine
 			Host.objects.Remove(this);
 		}
 
-		public static GameObject Find(string name)
-		{
-			return Host.objects.FirstOrDefault(o => !o.destroyed && o.activeInHierarchy && o.name == name);
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return Host.objects.FirstOrDefault(o => !o.destroyed && o.activeInHierarchy && o.tag == tag);
@@ -442,7 +432,6 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get { return parent == null ? localPosition : parent.position + localPosition; }
-			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
 		public Transform GetChild(int index)
