@@ -15,6 +15,7 @@ public static class Program
   wait <seconds>                  runs frames for that long
   show                            the scene, the panels on screen and the texts shown
   server on|off                   the game's server reachable or not
+  hunt won|lost|bitten <cash> <gold> <headshots>  ends the hunt with those values
   quit";
 
 	public static void Main()
@@ -72,10 +73,25 @@ public static class Program
 		case "server":
 			GameServer.Reachable = words[1] == "on";
 			break;
+		case "hunt":
+			EndHunt(words[1], int.Parse(words[2]), int.Parse(words[3]), int.Parse(words[4]));
+			Host.Step();
+			break;
 		default:
 			Console.WriteLine(Help);
 			break;
 		}
+	}
+
+	/// <summary>Stands in for the end of a hunt's play: its per-hunt values, then the result screen.</summary>
+	public static void EndHunt(string result, int cash, int gold, int headShots)
+	{
+		Constants.isGameOver = result != "won";
+		Constants.isDeadByBite = result == "bitten";
+		Constants.currentCash = cash;
+		Constants.currentCoin = gold;
+		Constants.HeadShots = headShots;
+		Host.objects.First(o => o.name == "LevelWinFail").SetActive(true);
 	}
 
 	static void Send(string objectName, string message, string[] args)

@@ -52,7 +52,12 @@ public static class Scenes
 		GameObject iap = Object("IAPScreen");
 		iap.AddComponent<AnimateTweenUsingPositionArray>();
 		iap.AddComponent<IAPScreenManager>();
-		iap.AddComponent<InAppScreenHandler>();
+		InAppScreenHandler handler = iap.AddComponent<InAppScreenHandler>();
+		handler.CashPanel = Object("CashPacks", iap);
+		handler.CoinsPanel = Object("CoinPacks", iap);
+		GameObject tutorialFlow3 = Object("tutorialFlow3");
+		Object("Message1", tutorialFlow3);
+		Object("Message2", tutorialFlow3);
 		Object("Leaderboard").AddComponent<LeaderboardViewHandler>();
 		Add<PromoScreenScript>("PromoScreen");
 		Object("BG").AddComponent<AudioSource>();
@@ -94,7 +99,7 @@ public static class Scenes
 	static void Hunt()
 	{
 		Add<Hud>("Hud");
-		Add<LevelWinFail>("LevelWinFail");
+		Add<LevelWinFail>("LevelWinFail").gameObject.SetActive(false);
 	}
 
 	/// <summary>Two junctions to tap at (100, 100) and (200, 100); the first has a tutorial step.</summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// In-level HUD: move counter, cash, XP bar, level-up and add-energy panels. Starting a level
-/// requests the play's interstitial.
+/// shows the player's cash and XP level and requests the play's interstitial.
 /// </summary>
 public class Hud : MonoBehaviour {
 
@@ -15,6 +15,8 @@ public class Hud : MonoBehaviour {
 
 	void Start () {
 		moveCount = 0;
+		UpdateCash();
+		UpdateExperienceLevelBar();
 		AdManager.RequestAdMobInterstitial();
 	}
 

@@ -84,6 +84,16 @@ public class InAppScreenHandler : MonoBehaviour {
 		InAppHandler.Purchase_Cash5();
 		GA.API.Design.NewEvent("Level"+PreferenceManager.getLevelNumber()+":Store:Cash50000");
 	}
+	void Offer6Selected(){
+		InAppHandler.Purchase_Cash6();
+		GA.API.Design.NewEvent("Level"+PreferenceManager.getLevelNumber()+":Store:Coins520");
+	}
+	void Offer6aSelected(){
+		InAppHandler.Purchase_Cash7();
+		GA.API.Design.NewEvent("Level"+PreferenceManager.getLevelNumber()+":Store:Coins900");
+	}
+	void Offer6bSelected(){
+	}
 
 	public void OnClosePressed(){
 	

@@ -14,10 +14,9 @@ public class ItemUpgradeManager {
 	/// </summary>
 	public static string backUp = "bkp";
 	/// <summary>
-	/// Covers indices 0 to 3; the STATCONSTANTS arrays must have at least this many entries or the
-	/// getters throw.
+	/// Covers every gun of the STATCONSTANTS tables.
 	/// </summary>
-	public static int itemsListLength = 4;
+	public static int itemsListLength = STATCONSTANTS.GunMinDamage.Length;
 
 	/// <summary>
 	/// Adds to the running deltas that Reset later adds back to the player's coins and cash.

@@ -325,7 +325,11 @@ public class LevelWinFail : MonoBehaviour {
 		PreferenceManager.incrementPlayerCash(cashToGive);
 		PreferenceManager.incrementPlayerCoins(goldToGive);
 		PreferenceManager.setKillShots(PreferenceManager.getKillShots() + killPointsToGive);
+		// A crossed XP level shows the level-up screen on the next menu start.
+		int prevLevel = PreferenceManager.getXP_LEVEL();
 		PreferenceManager.setXP(PreferenceManager.getXP() + xpToGive);
+		if(PreferenceManager.getXP_LEVEL() > prevLevel)
+			Constants.ShouldShowLevelUp = true;
 		totalKP.text = PreferenceManager.getKillShots().ToString();
 		AnimationCall();
 	}

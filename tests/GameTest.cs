@@ -61,7 +61,14 @@ public abstract class GameTest
 	protected static bool OnScreen(string panel)
 	{
 		AnimateTweenUsingPositionArray p = Get<AnimateTweenUsingPositionArray>(panel);
-		return p.transform.localPosition == p.positions[0];
+		return p.gameObject.activeInHierarchy && p.transform.localPosition == p.positions[0];
+	}
+
+	/// <summary>Ends the loaded hunt through the example's <c>hunt</c> command.</summary>
+	protected static void EndHunt(string result, int cash = 0, int gold = 0, int headShots = 0)
+	{
+		Program.EndHunt(result, cash, gold, headShots);
+		Host.Step();
 	}
 
 	protected static int Logged(string line)

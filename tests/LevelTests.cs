@@ -101,6 +101,18 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void TheHudAndTheMenusEnergyBarStartFromThePlayersValues()
+	{
+		SetEnergy(1);
+		PreferenceManager.setXP(85);
+		Load("Menu 1");
+		Assert.Equal(0.2f, Get<MainMenu>("MainMenu").mEnergyBar.filler.localScale.x, 3);
+		Load("EP1LVL1");
+		Assert.Equal("1000", Text("cashText"));
+		Assert.Equal("2", Text("levelText"));
+	}
+
+	[Fact]
 	public void CrossingAnXpThresholdShowsTheLevelUpScreen()
 	{
 		PreferenceManager.setXP(40);
@@ -139,9 +151,8 @@ public class LevelTests : GameTest
 	public void AHuntResultCreditsItsRewardsOnceAndCountsTheHunt()
 	{
 		Constants.Selected_Level = 2;
-		Constants.currentCash = 200;
-		Constants.currentCoin = 5;
 		Load("ShipLevel2");
+		EndHunt("won", 200, 5, 3);
 		Host.Run(3);
 		Assert.Equal(1200, PreferenceManager.getPlayerCash());
 		Assert.Equal(15, PreferenceManager.getPlayerCoins());
@@ -149,16 +160,45 @@ public class LevelTests : GameTest
 		Assert.Equal(1, PreferenceManager.getHuntsNumber());
 		Assert.Equal("1", Text("totalKP"));
 		Assert.Equal("200", Text("CashReward"));
+		Assert.Equal("30", Text("HeadShots"));
 		Assert.Equal(1, Logged("[GA] Level2:Success"));
+	}
+
+	[Fact]
+	public void ABittenHuntFailsPlaysTheBiteAndPaysNoXpOnlyAfterTheWait()
+	{
+		Load("ShipLevel1");
+		EndHunt("bitten", 100, 0, 3);
+		Host.Run(0.6f);
+		Assert.True(OnScreen("BiteMark"));
+		Assert.Equal("0", Text("HeadShots"));
+		Assert.Equal(1, Logged("[GA] Level1:Failure"));
+		Assert.Equal(1000, PreferenceManager.getPlayerCash());
+		Host.Run(4);
+		Assert.Equal(1100, PreferenceManager.getPlayerCash());
+		Assert.Equal(0, PreferenceManager.getXP());
+	}
+
+	[Fact]
+	public void AHuntWhoseXpCrossesALevelShowsTheLevelUpOnTheNextMenuStart()
+	{
+		PreferenceManager.setGameTutorialShown();
+		Load("ShipLevel1");
+		EndHunt("won", 500);
+		Send("LevelWinFail", "OnMainMenu", 2f);
+		Assert.Equal("Menu 1", Application.loadedLevelName);
+		Assert.True(OnScreen("LevelUp"));
+		Assert.Equal("2", Text("levelUpScreenVal"));
 	}
 
 	[Fact]
 	public void HeroLevelGoldIsPaidOnlyTheFirstTime()
 	{
 		Constants.Selected_Level = 6;
-		Constants.currentCoin = 5;
 		Load("ShipLevel6");
+		EndHunt("won", 0, 5);
 		Load("ShipLevel6");
+		EndHunt("won", 0, 5);
 		Host.Run(1);
 		Assert.Equal(15, PreferenceManager.getPlayerCoins());
 		Assert.Equal("0", Text("TotalReward"));
@@ -169,9 +209,11 @@ public class LevelTests : GameTest
 	{
 		SetEnergy(1);
 		Load("ShipLevel1");
+		EndHunt("lost");
 		Send("LevelWinFail", "OnRetry");
 		Assert.Equal("ShipLevel1", Application.loadedLevelName);
 		Assert.Equal(0f, EnergyManager.EnergyValue);
+		EndHunt("lost");
 		Send("LevelWinFail", "OnRetry");
 		Assert.Equal("Menu 1", Application.loadedLevelName);
 	}

@@ -84,10 +84,13 @@ public class PlayerDataTests : GameTest
 		GameServer.Reachable = false;
 		Load("Menu 1");
 		Send("MainMenu", "OnPlayButtonPressed");
+		Send("Store", "OnSpecial");
 		Send("Store", "upgradeDamage");
 		Send("Store", "OnUpgradeConfirmationYes");
+		Assert.Equal(1, PreferenceManager.getAirGunDamageLevel(8));
 		Send("MainMenu", "OnBackButtonPressed");
-		Assert.Equal(0, PreferenceManager.getAirGunDamageLevel(0));
+		Send("MainMenu", "OnBackButtonPressed");
+		Assert.Equal(0, PreferenceManager.getAirGunDamageLevel(8));
 		Assert.Equal(1000, PreferenceManager.getPlayerCash());
 		Assert.Equal(MainMenu.View.START, Get<MainMenu>("MainMenu").currentView);
 	}

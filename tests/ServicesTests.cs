@@ -78,6 +78,7 @@ public class ServicesTests : GameTest
 		for(int i = 0; i < count; i++)
 		{
 			Load("ShipLevel1");
+			EndHunt("won");
 			Send("LevelWinFail", "OnMainMenu");
 		}
 		return Host.Log.Where(l => l.StartsWith("[MoPub] show ")).Select(l => l.Substring(13)).ToList();
@@ -122,10 +123,12 @@ public class ServicesTests : GameTest
 	public void ASignedInHuntReportsItsScoresAndAnUnsignedOneNone()
 	{
 		Load("ShipLevel1");
+		EndHunt("won");
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("[Social] score"));
 		PreferenceManager.HasLogIn = true;
 		Load("Menu 1");
 		Load("ShipLevel1");
+		EndHunt("won");
 		Assert.Equal(1, Logged("[Social] score 2 to YOUR_LEADERBOARD_ID_HUNTS"));
 		Assert.Equal(1, Logged("[Social] score 0 to YOUR_LEADERBOARD_ID_XP"));
 		Assert.Equal(1, Logged("[Social] score 1 to YOUR_LEADERBOARD_ID_KILLS"));

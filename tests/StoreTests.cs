@@ -150,10 +150,11 @@ public class StoreTests : GameTest
 	public void BuyingAGunWithTooLittleMoneySuggestsThePackAndReopensTheCoinsTabOnCancel()
 	{
 		Load("Menu 1");
-		Send("Store", "Rifle2");
+		Send("Store", "Special4");
 		Send("Store", "OnBuyGun", 2f);
-		Assert.Equal(1, Logged("[Store] purchase cash_pack_3"));
-		Assert.False(Constants.getIsGunUnLocked(2));
+		Assert.Equal(1, Logged("[Store] purchase cash_pack_6"));
+		Assert.Equal(1, Logged("[GA] Level1:Store:Coins520"));
+		Assert.False(Constants.getIsGunUnLocked(12));
 		Assert.True(OnScreen("IAPScreen"));
 		Assert.True(OnScreen("CoinsPanel"));
 	}
