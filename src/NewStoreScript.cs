@@ -1462,9 +1462,8 @@ public class NewStoreScript : MonoBehaviour
 
     /// <summary>
     /// Buy flow. If funds suffice, it shows "Purchasing", checks the collection achievements and
-    /// completes the purchase. An
-    /// active promo for this gun is handed to PromoScreenScript. Otherwise the in-app store opens
-    /// with an offer that covers the shortfall.
+    /// completes the purchase. An active promo for this gun is handed to PromoScreenScript.
+    /// Otherwise the in-app store opens with an offer that covers the shortfall.
     /// </summary>
     void OnBuyGun()
     {
