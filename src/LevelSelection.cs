@@ -47,9 +47,11 @@ public class LevelSelection : MonoBehaviour {
 				LeanTween.cancel(levels[i]);
 			}
 		}
-		// A multiple of 12 gives index −1, which the loop marks all locked, so the last slot is
-		// made current here.
+		// A multiple of 12 gives index −1, which the loop marks all locked, so the eleven earlier
+		// slots are shown done and the last slot is made current here.
 		if (currentLevel % 12 == 0) {
+			for (int i = 0; i < 11; i++)
+				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(2);
 			levels[11].collider.enabled = true;
 			levels[11].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
 			Debug.Log ("CurrentLevel"+currentLevel);

@@ -160,7 +160,6 @@ public class LevelWinFail : MonoBehaviour {
 	}
 	
 	public void OnRetry(){
-		ShowAdd();
 		Constants.reset ();
 		int zeroval = 0;
 		Constants.Total_Dragons = zeroval;
@@ -168,8 +167,10 @@ public class LevelWinFail : MonoBehaviour {
 		Constants.WingShots = zeroval;
 		Constants.HeadShots = zeroval;
 
-		// Without energy the retry falls through to OnNext, which goes back to the menu.
+		// Without energy the retry falls through to OnNext, which counts the play and goes back
+		// to the menu.
 		if (EnergyManager.HasEnoughEnergyToPlay ()) {
+			ShowAdd();
 			EnergyManager.UseEnergy();
 			Constants.Bullet_Fired = 0;
 			SwitchScreenScript.Target = Application.loadedLevelName;

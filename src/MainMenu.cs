@@ -203,6 +203,14 @@ public class MainMenu : MonoBehaviour
 			default:
 				ServerCallHandler.PrintMessageInLog("Network error: " + message);
 				leaderboardStatus = -1;
+				// A "Loading" screen shown meanwhile is dismissed and the monthly tab shown, as
+				// OnLeaderboardPressed does after a failure.
+				if(isShowingConnectingForLeaderboard)
+				{
+					isShowingConnectingForLeaderboard = false ;
+					HideConnectingScreen();
+					Leaderboard.GetComponent<LeaderboardViewHandler>().OnMonthlyPressed();
+				}
 				break;
 			}
 		});
@@ -1021,7 +1029,7 @@ public class MainMenu : MonoBehaviour
 		Leaderboard.MoveToPostion(0, false, 0.0f);
 
 		// While loading is still in progress, the connecting screen stays up until the leaderboard
-		// callback succeeds. After a failure it falls straight back to the monthly tab.
+		// callback answers. After a failure it falls back to the monthly tab.
 		if(leaderboardStatus == 0)
 		{
 			ShowConnectingScreen("Loading");
@@ -1060,11 +1068,13 @@ public class MainMenu : MonoBehaviour
 	
 	void OnEnergyRefillCanceled()
 	{
+		isEnergyView = false;
 		Energy.MoveToPostion(1, false, 0.0f);
 	}
 	
 	void OnHealthRefillCanceled()
 	{
+		isHealthView = false;
 		Health.MoveToPostion(1, false, 0.0f);
 	}
 	

@@ -114,10 +114,10 @@ public class NewStoreScript : MonoBehaviour
     /// </summary>
     public static class GunIDForGunMoveCounter
     {
-        public const int Sniper1 = 0;
-        public const int Sniper2 = 1;
-        public const int Sniper3 = 2;
-        public const int Sniper4 = 3;
+        public const int Sniper1 = 4;
+        public const int Sniper2 = 5;
+        public const int Sniper3 = 6;
+        public const int Sniper4 = 7;
         public const int Auto1 = 0;
         public const int Auto2 = 1;
         public const int Auto3 = 2;
@@ -959,7 +959,7 @@ public class NewStoreScript : MonoBehaviour
         DownSpritesRifle[(ActiveIndex + 3) % 4].SetActive(false);
     }
     /// <summary>
-    /// Wraps at 8 but clears only the next three slots. Example: index 0 hides 1, 2 and 3.
+    /// Wraps at 8 and clears the seven other slots. Example: index 0 hides 1 to 7.
     /// </summary>
     private void setDownSpriteSpecial(int ActiveIndex)
     {
@@ -968,6 +968,10 @@ public class NewStoreScript : MonoBehaviour
         DownSpritesSpecial[(ActiveIndex + 1) % 8].SetActive(false);
         DownSpritesSpecial[(ActiveIndex + 2) % 8].SetActive(false);
         DownSpritesSpecial[(ActiveIndex + 3) % 8].SetActive(false);
+        DownSpritesSpecial[(ActiveIndex + 4) % 8].SetActive(false);
+        DownSpritesSpecial[(ActiveIndex + 5) % 8].SetActive(false);
+        DownSpritesSpecial[(ActiveIndex + 6) % 8].SetActive(false);
+        DownSpritesSpecial[(ActiveIndex + 7) % 8].SetActive(false);
     }
 
 
@@ -1158,7 +1162,7 @@ public class NewStoreScript : MonoBehaviour
 
             gunMoveCounter = GunIDForGunMoveCounter.Sniper1;
             UpdateGunsStats(gunMoveCounter);
-            CheckGunStatus(1);
+            CheckGunStatus(gunMoveCounter + 1);
             setDownSpriteSniper(0);
             GunsModel.MoveToPostion(1, false, 0, ChangeGun);
         GunPrice.text = STATCONSTANTS.gunCashGoldPrice[gunMoveCounter].ToString();
@@ -1171,7 +1175,7 @@ public class NewStoreScript : MonoBehaviour
 
             gunMoveCounter = GunIDForGunMoveCounter.Sniper2;
             UpdateGunsStats(gunMoveCounter);
-            CheckGunStatus(2);
+            CheckGunStatus(gunMoveCounter + 1);
             setDownSpriteSniper(1);
             GunsModel.MoveToPostion(1, false, 0, ChangeGun);
         GunPrice.text = STATCONSTANTS.gunCashGoldPrice[gunMoveCounter].ToString();
@@ -1184,7 +1188,7 @@ public class NewStoreScript : MonoBehaviour
 
             gunMoveCounter = GunIDForGunMoveCounter.Sniper3;
             UpdateGunsStats(gunMoveCounter);
-            CheckGunStatus(3);
+            CheckGunStatus(gunMoveCounter + 1);
             setDownSpriteSniper(2);
             GunsModel.MoveToPostion(1, false, 0, ChangeGun);
         GunPrice.text = STATCONSTANTS.gunCashGoldPrice[gunMoveCounter].ToString();
@@ -1197,7 +1201,7 @@ public class NewStoreScript : MonoBehaviour
 
             gunMoveCounter = GunIDForGunMoveCounter.Sniper4;
             UpdateGunsStats(gunMoveCounter);
-            CheckGunStatus(4);
+            CheckGunStatus(gunMoveCounter + 1);
             setDownSpriteSniper(3);
             GunsModel.MoveToPostion(1, false, 0, ChangeGun);
         GunPrice.text = STATCONSTANTS.gunCashGoldPrice[gunMoveCounter].ToString();

@@ -49,6 +49,16 @@ public class LevelTests : GameTest
 		Send("LevelSelectScreen", "onLevelButton");
 		Assert.Equal("EP1LVL3", Application.loadedLevelName);
 		Assert.Equal(3, Constants.selectedLevel);
+
+		// The last level of an episode: the eleven before it are done.
+		PreferenceManager.setEpisodeLevelUnlocked(1, 12);
+		Load("Menu 1");
+		Send("MainMenu", "OnPlayButtonPressed");
+		Send("1", "OnSerialHuntPressed");
+		Assert.Equal(2, Get<tk2dSprite>("levels0").spriteId);
+		Assert.Equal(2, Get<tk2dSprite>("levels10").spriteId);
+		Assert.Equal(0, Get<tk2dSprite>("levels11").spriteId);
+		Assert.Equal("12", Get("levels11").GetComponentInChildren<TextMesh>().text);
 	}
 
 	[Fact]

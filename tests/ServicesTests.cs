@@ -167,5 +167,15 @@ public class ServicesTests : GameTest
 		Assert.True(Get("monthlyTab").activeSelf);
 		Assert.False(Get("newsTab").activeSelf);
 		Assert.False(OnScreen("ConnectingScreen"));
+
+		// Opened while loading: the failure takes the connecting screen down and back closes it.
+		Host.LoadScene("Menu 1");
+		Host.Step();
+		Send("MainMenu", "OnLeaderboardPressed");
+		Assert.False(OnScreen("ConnectingScreen"));
+		Assert.True(Get("monthlyTab").activeSelf);
+		Host.PressKey(KeyCode.Escape);
+		Host.Run(1);
+		Assert.False(OnScreen("Leaderboard"));
 	}
 }

@@ -32,6 +32,12 @@ public class StoreTests : GameTest
 		Assert.False(Get("ButtonquipGun").activeSelf);
 		Assert.True(Get("GunsModelArray1").activeSelf);
 		Assert.False(Get("GunsModelArray0").activeSelf);
+
+		// The snipers are guns of their own, not the first four rifles.
+		Send("Store", "Sniper1");
+		Assert.Equal((int)STATCONSTANTS.GunMinDamage[4] + " + " + (int)DamageStep(4), Text("DamageText"));
+		Assert.Equal(STATCONSTANTS.gunCashGoldPrice[4].ToString(), Text("GunPrice"));
+		Assert.True(Get("ButtonBuyGun").activeSelf);
 	}
 
 	[Fact]
