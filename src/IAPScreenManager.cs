@@ -98,7 +98,7 @@ public class IAPScreenManager : MonoBehaviour {
     {
         // Event name is the running flow string plus the cash amount, e.g. flow ":AddCash" gives
         // ":AddCash:BuyCash650".
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(650);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 650;
         GAManager.LogDesignEvent(gaString);
 
         // These handlers are added on every tap; InAppHandler clears them after each purchase
@@ -118,7 +118,7 @@ public class IAPScreenManager : MonoBehaviour {
 
     void Offer8Selected()
     {
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(3100);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 3100;
         GAManager.LogDesignEvent(gaString);
         InAppHandler.InAppCanceled += () =>
         {
@@ -134,7 +134,7 @@ public class IAPScreenManager : MonoBehaviour {
 
     void Offer9Selected()
     {
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(5500);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 5500;
         GAManager.LogDesignEvent(gaString);
         InAppHandler.InAppCanceled += () =>
         {
@@ -150,7 +150,7 @@ public class IAPScreenManager : MonoBehaviour {
 
     void Offer10Selected()
     {
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(7500);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 7500;
         GAManager.LogDesignEvent(gaString);
         InAppHandler.InAppCanceled += () =>
         {
@@ -165,7 +165,7 @@ public class IAPScreenManager : MonoBehaviour {
 
     void Offer11Selected()
     {
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(12500);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 12500;
         GAManager.LogDesignEvent(gaString);
         InAppHandler.InAppCanceled += () =>
         {
@@ -180,7 +180,7 @@ public class IAPScreenManager : MonoBehaviour {
 
     void Offer12Selected()
     {
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(45000);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 45000;
         GAManager.LogDesignEvent(gaString);
         InAppHandler.InAppCanceled += () =>
         {
@@ -197,7 +197,7 @@ public class IAPScreenManager : MonoBehaviour {
     void Offer12aSelected()
     {
         // Logs the same 45000 amount as Offer12Selected but buys through Purchase_Cash7.
-        String gaString = Constants.IAPEventFlowString + ":BuyCash" + (int)(45000);
+        String gaString = Constants.IAPEventFlowString + ":BuyCash" + 45000;
         GAManager.LogDesignEvent(gaString);
         InAppHandler.InAppCanceled += () =>
         {

@@ -221,7 +221,7 @@ public class ItemUpgradeManager {
 	public static bool getIsUpgradePending()
 	{
 		// Only a stored 1 counts as pending; any other value reads as not pending.
-		return PlayerPrefs.GetInt(KEY_IS_UPGRADE_PENDING,0) == 1 ? true : false;
+		return PlayerPrefs.GetInt(KEY_IS_UPGRADE_PENDING,0) == 1;
 	}
 
 	public static void setCashDelta(int value)

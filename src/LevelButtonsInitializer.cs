@@ -50,7 +50,7 @@ public class LevelButtonsInitializer : MonoBehaviour {
 	/// </summary>
 	public void setScrollPos(LevelButtonController info){
 		Vector3 firstBtnPos = content.position;
-		Vector3 secondBtnPos = ((LevelButtonController)info ).transform.position;
+		Vector3 secondBtnPos = info.transform.position;
 
 		firstBtnPos.y = 0;
 		firstBtnPos.z = 0;
