@@ -79,7 +79,6 @@ public class LevelWinFail : MonoBehaviour {
 
 		if(Constants.shouldShowPromoWeapon && !Constants.hasPlayedWithPromo && Constants.retryWithPromoTank){
 			Constants.hasPlayedWithPromo = true;
-		}else{
 		}
 
 		Methods.resumeGame ();
@@ -108,9 +107,6 @@ public class LevelWinFail : MonoBehaviour {
 				waitTime = 2.0f;
 			}
 			Invoke("ShowLevelWinFail", waitTime);
-		}
-		else
-		{
 		}
 
 		AdManager.ShowPHContent ("level_complete");
@@ -142,11 +138,10 @@ public class LevelWinFail : MonoBehaviour {
 		ShowAdd();
 		Constants.FromNextOrMenu = true;
 		Constants.reset ();
-		int zeroval = 0;
-		Constants.Total_Dragons = zeroval;
-		Constants.KIll_count_dragons = zeroval;
-		Constants.WingShots = zeroval;
-		Constants.HeadShots = zeroval;
+		Constants.Total_Dragons = 0;
+		Constants.KIll_count_dragons = 0;
+		Constants.WingShots = 0;
+		Constants.HeadShots = 0;
 
 		if(!PreferenceManager.getGameTutorialShowin()){
 			Constants.isComingFromTutorial = true;
@@ -161,11 +156,10 @@ public class LevelWinFail : MonoBehaviour {
 	
 	public void OnRetry(){
 		Constants.reset ();
-		int zeroval = 0;
-		Constants.Total_Dragons = zeroval;
-		Constants.KIll_count_dragons = zeroval;
-		Constants.WingShots = zeroval;
-		Constants.HeadShots = zeroval;
+		Constants.Total_Dragons = 0;
+		Constants.KIll_count_dragons = 0;
+		Constants.WingShots = 0;
+		Constants.HeadShots = 0;
 
 		// Without energy the retry falls through to OnNext, which counts the play and goes back
 		// to the menu.
@@ -192,11 +186,10 @@ public class LevelWinFail : MonoBehaviour {
 		ShowAdd();
 		Constants.FromNextOrMenu = true;
 		Constants.reset ();
-		int zeroval = 0;
-		Constants.Total_Dragons = zeroval;
-		Constants.KIll_count_dragons = zeroval;
-		Constants.WingShots = zeroval;
-		Constants.HeadShots = zeroval;
+		Constants.Total_Dragons = 0;
+		Constants.KIll_count_dragons = 0;
+		Constants.WingShots = 0;
+		Constants.HeadShots = 0;
 
 		if(!PreferenceManager.getGameTutorialShowin()){
 			Constants.isComingFromTutorial = true;
@@ -259,21 +252,19 @@ public class LevelWinFail : MonoBehaviour {
 		}
 		else
 		{
-			{
-				CashReward.text = cashVal.ToString();
-				HeadShots.text = (Constants.HeadShots * 10).ToString();
-				TotalReward.text = goldVal.ToString();
-				Message.text = Constants.Level_Message;
-				earnedKP.text ="+"+killPointVal;
-			}
+			CashReward.text = cashVal.ToString();
+			HeadShots.text = (Constants.HeadShots * 10).ToString();
+			TotalReward.text = goldVal.ToString();
+			Message.text = Constants.Level_Message;
+			earnedKP.text ="+"+killPointVal;
 			Constants.IsBackAllowed = true;
 		}				
 		
 		// Levels 6, 12 and 16 pay gold only the first time; a replay shows and passes 0 gold.
-		int[] arr = {6, 12, 16};
+		int[] heroLevels = {6, 12, 16};
 		int lvl = Constants.Selected_Level;
 		bool isHeroLevel = false;
-		foreach(int l in arr){
+		foreach(int l in heroLevels){
 			if(l == lvl){
 				isHeroLevel = true;
 				break;
