@@ -431,9 +431,8 @@ public class NewStoreScript : MonoBehaviour
 
         MoveMainScreenItems();
         SpecialBottomBar.MoveToPostion(0, false, 0.5f);
-        // 8 is GunIDForGunMoveCounter.Special1. It is set before the price lookup so the price
-        // shown is the first special's.
-        gunMoveCounter = 8;
+        // Set before the price lookup so the price shown is the first special's.
+        gunMoveCounter = GunIDForGunMoveCounter.Special1;
         ButtonsCategorySection.MoveToPostion(0, false, 0.65f);
         CategoryScreenUpgrdaesection.MoveToPostion(0, false, 0.7f);
         GunPrice.text = STATCONSTANTS.gunCashGoldPrice[gunMoveCounter].ToString();
@@ -465,25 +464,24 @@ public class NewStoreScript : MonoBehaviour
     void OnDamage()
     {
         int index = gunMoveCounter;
-        // Despite the variable name, this is the damage level.
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunDamageLevel(index);
-        upgradeButtons[2].SetActive((StabilityUpgrdaelevel < 10));
-        if (StabilityUpgrdaelevel < 10)
+        int damageLevel = PreferenceManager.getAirGunDamageLevel(index);
+        upgradeButtons[2].SetActive((damageLevel < 10));
+        if (damageLevel < 10)
         {
-            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetDamageCostGold(StabilityUpgrdaelevel).ToString();
-            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetDamageCost(StabilityUpgrdaelevel).ToString();
+            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetDamageCostGold(damageLevel).ToString();
+            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetDamageCost(damageLevel).ToString();
             // Both branches store the same costs. The only difference is that the update path
             // clears IsFromUpdate.
             if (IsFromUpdate)
             {
-                RequiredCoins = GunLevelPrice[index].GetDamageCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetDamageCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetDamageCostGold(damageLevel);
+                RquiredCash = GunLevelPrice[index].GetDamageCost(damageLevel);
                 IsFromUpdate = false;
             }
             else
             {
-                RequiredCoins = GunLevelPrice[index].GetDamageCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetDamageCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetDamageCostGold(damageLevel);
+                RquiredCash = GunLevelPrice[index].GetDamageCost(damageLevel);
             }
         }
         UpdateId = 0;
@@ -496,22 +494,22 @@ public class NewStoreScript : MonoBehaviour
     void OnStability()
     {
         int index = gunMoveCounter;
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunStabilityLevel(index);
-        upgradeButtons[0].SetActive(StabilityUpgrdaelevel < 10);
-        if (StabilityUpgrdaelevel < 10)
+        int stabilityLevel = PreferenceManager.getAirGunStabilityLevel(index);
+        upgradeButtons[0].SetActive(stabilityLevel < 10);
+        if (stabilityLevel < 10)
         {
-            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetStabilityCostGold(StabilityUpgrdaelevel).ToString();
-            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetStabilityCost(StabilityUpgrdaelevel).ToString();
+            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetStabilityCostGold(stabilityLevel).ToString();
+            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetStabilityCost(stabilityLevel).ToString();
             if (IsFromUpdate)
             {
-                RequiredCoins = GunLevelPrice[index].GetStabilityCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetStabilityCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetStabilityCostGold(stabilityLevel);
+                RquiredCash = GunLevelPrice[index].GetStabilityCost(stabilityLevel);
                 IsFromUpdate = false;
             }
             else
             {
-                RequiredCoins = GunLevelPrice[index].GetStabilityCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetStabilityCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetStabilityCostGold(stabilityLevel);
+                RquiredCash = GunLevelPrice[index].GetStabilityCost(stabilityLevel);
             }
         }
         UpdateId = 1;
@@ -522,22 +520,22 @@ public class NewStoreScript : MonoBehaviour
     void OnZoom()
     {
         int index = gunMoveCounter;
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunZoomLevel(index);
-        upgradeButtons[1].SetActive((StabilityUpgrdaelevel < 10));
-        if (StabilityUpgrdaelevel < 10)
+        int zoomLevel = PreferenceManager.getAirGunZoomLevel(index);
+        upgradeButtons[1].SetActive((zoomLevel < 10));
+        if (zoomLevel < 10)
         {
-            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetZoomCostGold(StabilityUpgrdaelevel).ToString();
-            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetZoomCost(StabilityUpgrdaelevel).ToString();
+            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetZoomCostGold(zoomLevel).ToString();
+            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetZoomCost(zoomLevel).ToString();
             if (IsFromUpdate)
             {
-                RequiredCoins = GunLevelPrice[index].GetZoomCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetZoomCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetZoomCostGold(zoomLevel);
+                RquiredCash = GunLevelPrice[index].GetZoomCost(zoomLevel);
                 IsFromUpdate = false;
             }
             else
             {
-                RequiredCoins = GunLevelPrice[index].GetZoomCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetZoomCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetZoomCostGold(zoomLevel);
+                RquiredCash = GunLevelPrice[index].GetZoomCost(zoomLevel);
             }
         }
         UpdateId = 2;
@@ -548,22 +546,22 @@ public class NewStoreScript : MonoBehaviour
     void OnClipSize()
     {
         int index = gunMoveCounter;
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunCapacityLevel(index);
-        upgradeButtons[3].SetActive((StabilityUpgrdaelevel < 10));
-        if (StabilityUpgrdaelevel < 10)
+        int clipSizeLevel = PreferenceManager.getAirGunCapacityLevel(index);
+        upgradeButtons[3].SetActive((clipSizeLevel < 10));
+        if (clipSizeLevel < 10)
         {
-            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetClipSizeCostGold(StabilityUpgrdaelevel).ToString();
-            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetClipSizeCost(StabilityUpgrdaelevel).ToString();
+            txtGunUpgradeCostCoins.text = GunLevelPrice[index].GetClipSizeCostGold(clipSizeLevel).ToString();
+            txtGunUpgradeCostCash.text = GunLevelPrice[index].GetClipSizeCost(clipSizeLevel).ToString();
             if (IsFromUpdate)
             {
-                RequiredCoins = GunLevelPrice[index].GetClipSizeCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetClipSizeCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetClipSizeCostGold(clipSizeLevel);
+                RquiredCash = GunLevelPrice[index].GetClipSizeCost(clipSizeLevel);
                 IsFromUpdate = false;
             }
             else
             {
-                RequiredCoins = GunLevelPrice[index].GetClipSizeCostGold(StabilityUpgrdaelevel);
-                RquiredCash = GunLevelPrice[index].GetClipSizeCost(StabilityUpgrdaelevel);
+                RequiredCoins = GunLevelPrice[index].GetClipSizeCostGold(clipSizeLevel);
+                RquiredCash = GunLevelPrice[index].GetClipSizeCost(clipSizeLevel);
             }
         }
         UpdateId = 3;
@@ -621,8 +619,8 @@ public class NewStoreScript : MonoBehaviour
         // OnStability has to run first: it fills RquiredCash and RequiredCoins, which the currency
         // methods compare against.
         OnStability();
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunStabilityLevel(gunMoveCounter);
-        if (StabilityUpgrdaelevel <= 5)
+        int stabilityLevel = PreferenceManager.getAirGunStabilityLevel(gunMoveCounter);
+        if (stabilityLevel <= 5)
         {
             OnUpgradeWithCash();
         }
@@ -636,8 +634,8 @@ public class NewStoreScript : MonoBehaviour
         UpGradeConfirmationText.text = "UPGRADE DAMAGE?";
         UpdateId = 0;
         OnDamage();
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunDamageLevel(gunMoveCounter);
-        if (StabilityUpgrdaelevel <= 5)
+        int damageLevel = PreferenceManager.getAirGunDamageLevel(gunMoveCounter);
+        if (damageLevel <= 5)
         {
             OnUpgradeWithCash();
         }
@@ -652,8 +650,8 @@ public class NewStoreScript : MonoBehaviour
         UpGradeConfirmationText.text = "UPGRADE SPEED?";
         UpdateId = 2;
         OnZoom();
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunZoomLevel(gunMoveCounter);
-        if (StabilityUpgrdaelevel <= 5)
+        int zoomLevel = PreferenceManager.getAirGunZoomLevel(gunMoveCounter);
+        if (zoomLevel <= 5)
         {
             OnUpgradeWithCash();
         }
@@ -667,8 +665,8 @@ public class NewStoreScript : MonoBehaviour
         UpGradeConfirmationText.text = "UPGRADE RELOAD?";
         UpdateId = 3;
         OnClipSize();
-        int StabilityUpgrdaelevel = PreferenceManager.getAirGunCapacityLevel(gunMoveCounter);
-        if (StabilityUpgrdaelevel <= 5)
+        int clipSizeLevel = PreferenceManager.getAirGunCapacityLevel(gunMoveCounter);
+        if (clipSizeLevel <= 5)
         {
             OnUpgradeWithCash();
         }
@@ -1007,7 +1005,7 @@ public class NewStoreScript : MonoBehaviour
         MenuScript.ItemSelected();
         // The store camera's tween position follows the rifle slot, 0 to 3.
         MenuScript.storeCamera.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(0);
-        gunMoveCounter = 0;
+        gunMoveCounter = GunIDForGunMoveCounter.Auto1;
         // Checks status using the 1-based id, here 1 for gun index 0.
         CheckGunStatus(1);
 		UpdateGunsStats (gunMoveCounter);
@@ -1023,7 +1021,7 @@ public class NewStoreScript : MonoBehaviour
     {
         MenuScript.ItemSelected();
         MenuScript.storeCamera.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(1);
-        gunMoveCounter = 1;
+        gunMoveCounter = GunIDForGunMoveCounter.Auto2;
         UpdateGunsStats(gunMoveCounter);
         CheckGunStatus(2);
         setDownSpriteRifle(1);
@@ -1051,7 +1049,7 @@ public class NewStoreScript : MonoBehaviour
     {
         MenuScript.ItemSelected();
         MenuScript.storeCamera.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(2);
-        gunMoveCounter = 2;
+        gunMoveCounter = GunIDForGunMoveCounter.Auto3;
         UpdateGunsStats(gunMoveCounter);
         CheckGunStatus(3);
         setDownSpriteRifle(2);
@@ -1065,7 +1063,7 @@ public class NewStoreScript : MonoBehaviour
     {
         MenuScript.ItemSelected();
         MenuScript.storeCamera.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(3);
-        gunMoveCounter = 3;
+        gunMoveCounter = GunIDForGunMoveCounter.Auto4;
         UpdateGunsStats(gunMoveCounter);
         CheckGunStatus(4);
         setDownSpriteRifle(3);
@@ -1076,8 +1074,7 @@ public class NewStoreScript : MonoBehaviour
     }
 
     /// <summary>
-    /// From this rifle on, the ids come from GunIDForGunMoveCounter and the status check uses the
-    /// id plus one.
+    /// From this rifle on, the status check uses the id plus one.
     /// </summary>
     void Rifle5()
     {
@@ -1939,10 +1936,6 @@ public class NewStoreScript : MonoBehaviour
         if (getReloadTime(id) <= STATCONSTANTS.GunMinReloadTime[id - 1])
         {
             GunUpgradePanel.SetActive(false);
-        }
-        else
-        {
-
         }
     }
 
