@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The player-data rules the jobs rest on, and the upgrade backup with its server call.</summary>
+/// <summary>The player-data rules the menu and store rest on, and the upgrade backup with its server call.</summary>
 public class PlayerDataTests : GameTest
 {
 	[Fact]
